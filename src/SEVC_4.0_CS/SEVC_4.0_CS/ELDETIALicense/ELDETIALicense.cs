@@ -224,7 +224,7 @@ namespace eldetia
 
 
     	// uncrunch given prod key
-        public LicenseError GetUncrunchedProdKeyStr(string strCrunchedProdKey, string strUncrunchedProdKey)
+        public LicenseError GetUncrunchedProdKeyStr(string strCrunchedProdKey, ref string strUncrunchedProdKey)
 	    {
 		    byte[] byteArrayIn = new byte[0];
             string strComp = "";   // computer name
@@ -306,7 +306,7 @@ namespace eldetia
             }
             else
             {
-                strCompOut = strComp.PadLeft(5);
+                strCompOut = strComp.PadLeft(5, '0');
             }
 
             Trace.Assert(strCompOut.Length == 5);
@@ -365,7 +365,7 @@ namespace eldetia
             }
             else 
             {
-                strComputerName = strComputerName.PadLeft(5);
+                strComputerName = strComputerName.PadLeft(5, '0');
             }
 
             // compare with supplied hardware key
